@@ -1,0 +1,1 @@
+<%@ Application Inherits="DA_Web.MvcApplication" Language="C#" %>
