@@ -9,9 +9,9 @@ namespace DA_Web.Tests
 {
     public class NguoiDungTests
     {
-        static string[] Registration(string tendn, string ngaysinh = "13/05/1990")
+        static string[] Registration(string tendn, string ngaysinh = "13/05/1990", string nhapLai = "mk123")
         {
-            return new[] { "TenKhach", "Khach " + tendn, "TenDN", tendn, "MatKhau", "mk123", "NhapLaiMatKhau", "mk123",
+            return new[] { "TenKhach", "Khach " + tendn, "TenDN", tendn, "MatKhau", "mk123", "NhapLaiMatKhau", nhapLai,
                 "DiaChi", "Hà Nội", "Email", "a@b.vn", "SoDT", "0901234567", "rdGioiTinh", "Nam", "NgaySinh", ngaysinh };
         }
 
@@ -41,6 +41,10 @@ namespace DA_Web.Tests
             Assert.Equal(new DateTime(1990, 5, 13), kh.NGAYSINH);
             Assert.True(kh.GIOITINH);
             Assert.Equal("Hà Nội", kh.DIACHI);
+            Assert.NotEqual("mk123", kh.MATKHAU);
+            string iso = Site.Name("iso");
+            Assert.Equal(HttpStatusCode.Redirect, Site.Post(Site.Client(), "NguoiDung/DangKy", Registration(iso, "1990-05-13")).StatusCode);
+            Assert.Equal(new DateTime(1990, 5, 13), Stored(iso).NGAYSINH);
         }
 
         [Fact]
@@ -100,6 +104,10 @@ namespace DA_Web.Tests
             Assert.DoesNotContain("- Tên đăng nhập", html);
             string noDate = Site.Body(Site.Post(client, "NguoiDung/DangKy", Registration(tendn, "")));
             Assert.Contains("- Ngày sinh", noDate);
+            string badDate = Site.Body(Site.Post(client, "NguoiDung/DangKy", Registration(tendn, "13.05.1990")));
+            Assert.Contains("- Ngày sinh (dd/MM/yyyy)", badDate);
+            string mismatch = Site.Body(Site.Post(client, "NguoiDung/DangKy", Registration(tendn, nhapLai: "khac")));
+            Assert.Contains("- Nhập lại mật khẩu không khớp", mismatch);
             Assert.Null(Stored(tendn));
         }
     }

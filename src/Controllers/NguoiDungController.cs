@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Web;
+using System.Web.Helpers;
 using System.Data.Linq.SqlClient;
 using DA_Web.Models;
 using System.Globalization;
@@ -41,7 +42,7 @@ namespace DA_Web.Controllers
                 }
                 else
                 {
-                    KHACHHANG kh = db.KHACHHANGs.SingleOrDefault(m => m.TAIKHOAN == tendn && m.MATKHAU == matkhau);
+                    KHACHHANG kh = db.KHACHHANGs.Where(m => m.TAIKHOAN == tendn).AsEnumerable().SingleOrDefault(m => Crypto.VerifyHashedPassword(m.MATKHAU, matkhau));
                     if (kh != null)
                     {
                         ViewBag.Mess = "Đăng nhập thành công";
@@ -105,6 +106,11 @@ namespace DA_Web.Controllers
                 ViewData["Loi4"] = "*";
                 ViewBag.Mess4 = "- Nhập lại mật khẩu ";
             }  // kiểm tra thông tin rỗng
+            else if (NhapLaiMatKhau != matkhau)
+            {
+                ViewData["Loi4"] = "*";
+                ViewBag.Mess4 = "- Nhập lại mật khẩu không khớp ";
+            }
             if (String.IsNullOrEmpty(Email))
             {
                 ViewData["Loi5"] = "*";
@@ -125,21 +131,26 @@ namespace DA_Web.Controllers
                 ViewData["Loi8"] = "*";
                 ViewBag.Mess8 = "- Ngày sinh ";
             }  // kiểm tra thông tin rỗng
+            else if (!DateTime.TryParseExact(ngaysinh, new[] { "dd/MM/yyyy", "yyyy-MM-dd" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime ns))
+            {
+                ViewData["Loi8"] = "*";
+                ViewBag.Mess8 = "- Ngày sinh (dd/MM/yyyy) ";
+            }
             else if (!String.IsNullOrEmpty(HotenKhach) && !String.IsNullOrEmpty(tendn) && !String.IsNullOrEmpty(matkhau)
                 && !String.IsNullOrEmpty(NhapLaiMatKhau) && !String.IsNullOrEmpty(Email) && !String.IsNullOrEmpty(DiaChi)
-                && !String.IsNullOrEmpty(SoDT))
+                && !String.IsNullOrEmpty(SoDT) && NhapLaiMatKhau == matkhau)
             {
                     kh.HOTEN = HotenKhach;
                     kh.TAIKHOAN = tendn;
-                    kh.MATKHAU = matkhau;
+                    kh.MATKHAU = Crypto.HashPassword(matkhau);
                     kh.EMAIL = Email;
                     kh.DIACHI = DiaChi;
                     kh.GIOITINH = gioitinh;
                     kh.SODT = SoDT;
-                    kh.NGAYSINH = DateTime.ParseExact(ngaysinh, "dd/MM/yyyy", CultureInfo.InvariantCulture);
+                    kh.NGAYSINH = ns;
                     db.KHACHHANGs.InsertOnSubmit(kh);
                     db.SubmitChanges();
-                    Response.Write("<script>alert('Đăng ký thành công')</script>");
+                    TempData["ThongBao"] = "Đăng ký thành công";
                     return RedirectToAction("DangNhap"); // Chuyển sang trang đăng nhập
             }
             return this.DangKy();
