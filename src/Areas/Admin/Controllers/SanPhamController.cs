@@ -36,7 +36,6 @@ namespace DA_Web.Areas.Admin.Controllers
         [HttpGet]
         public ActionResult Create()
         {
-            SanPhamDAO sp = new SanPhamDAO();
             setDDlistTHUONGHIEU();
             setDDlistNhaCC();
             return View();
@@ -44,7 +43,6 @@ namespace DA_Web.Areas.Admin.Controllers
         [HttpPost]
         public ActionResult Create(SANPHAM q)
         {
-            SanPhamDAO sp = new SanPhamDAO();
             setDDlistTHUONGHIEU();
             setDDlistNhaCC();
             // The stamp is set before validation, so a form redisplayed after an error also
